@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class collisionScript : MonoBehaviour
+{
+    public GameControllerScript GameController;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+    /// <summary>
+    /// Any collision ends the game, whatever was hit; the name is only logged.
+    /// </summary>
+    void OnCollisionEnter(Collision abc)
+    {
+        Debug.Log(abc.collider.gameObject.name);
+        GameController.gameOver();
+    }
+
+}
