@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CubeCount : MonoBehaviour
+{
+    public int checkpointCount;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TrafficLight : MonoBehaviour
+{
+    public bool Light;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest
+{
+    protected SceneTest()
+    {
+        Host.Clear();
+    }
+}
