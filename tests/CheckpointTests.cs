@@ -71,4 +71,31 @@ public class CheckpointTests : SceneTest
         Assert.Equal("Speed Limit 40", Level.Text(level.message));
         Assert.Null(level.arrow.Target);
     }
+
+    [Fact]
+    public void SimpleCheckpointScoresTheBeltAndMovesTheArrowOn()
+    {
+        Transform[] gates = new Transform[2];
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject gate = Level.Create("Simple checkpoint " + i);
+            gate.AddComponent<BoxCollider>();
+            gate.AddComponent<TryCollider>().Score = level.score;
+            gates[i] = gate.transform;
+        }
+        level.checkpoints.checkpoints = gates;
+        level.controller.isBeltOn = true;
+        Level.Run(1.5f);
+        Level.Trigger(level.car, gates[0].gameObject);
+        Text label = level.score.transform.GetChild(0).GetComponent<Text>();
+        Assert.Equal((50, "+50", Color.green), (level.controller.TotalPoints, label.text, label.color));
+        Assert.Same(gates[1], level.arrow.Target);
+        Host.Frame(0.1f);
+        Assert.True(gates[0] == null);
+
+        level.controller.isBeltOn = false;
+        Level.Trigger(level.car, gates[1].gameObject);
+        Assert.Equal((25, "-25", Color.red), (level.controller.TotalPoints, label.text, label.color));
+        Assert.Null(level.arrow.Target);
+    }
 }
