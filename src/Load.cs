@@ -77,10 +77,10 @@ public class Load : MonoBehaviour
 
     public bool checkIfPosEmpty(Vector3 targetPos)
     {
-        bool occupied = false;
+        bool occupied = true;
             
         // Returns true only when every traffic car is more than 5 units from targetPos. One car
-        // within 5 stops the scan and returns false, and so does having no traffic cars.
+        // within 5 stops the scan and returns false.
         GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("traffic"); //Array of traffic NPCs
  
         foreach(GameObject g in gameObjects){
