@@ -32,7 +32,7 @@ public class destruction : MonoBehaviour {
     {
         if (other.gameObject.CompareTag("Player"))
         {
-            for (int i = 0, rbLenght = rigidBodyParent.childCount; i < rbLenght-1; i++)
+            for (int i = 0, rbLenght = rigidBodyParent.childCount; i < rbLenght; i++)
             {
                 rigidBodyChilds[i].GetComponent<Rigidbody>().isKinematic = false;
             }

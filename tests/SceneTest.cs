@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -8,5 +9,10 @@ public abstract class SceneTest
     protected SceneTest()
     {
         Host.Clear();
+    }
+
+    protected static Text Label()
+    {
+        return Level.Create("Label").AddComponent<Text>();
     }
 }
