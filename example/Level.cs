@@ -65,9 +65,9 @@ public class Level
         return owner;
     }
 
-    public static string Text(GameObject owner)
+    public static Text Text(GameObject owner)
     {
-        return owner.transform.GetChild(0).GetComponent<Text>().text;
+        return owner.transform.GetChild(0).GetComponent<Text>();
     }
 
     public static void Run(float seconds)

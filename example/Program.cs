@@ -10,7 +10,7 @@ foreach (Transform gate in level.checkpoints.checkpoints)
     Level.Trigger(level.car, gate.gameObject);
     Level.Run(0.5f);
     Transform target = level.arrow.Target;
-    Console.WriteLine(gate.name + ": points " + level.controller.TotalPoints + ", label " + Level.Text(level.score)
+    Console.WriteLine(gate.name + ": points " + level.controller.TotalPoints + ", label " + Level.Text(level.score).text
         + ", arrow at " + (target == null ? "none" : target.name));
 }
 GameObject pedestrian = Level.Create("Pedestrian", "Passengers");

@@ -54,9 +54,11 @@ namespace UnityEngine
             Vector3 unit = direction.normalized;
             BoxCollider nearest = Host.scene.Where(g => g.activeInHierarchy)
                 .Select(g => g.GetComponent<BoxCollider>())
-                .Where(box => box != null && box.enabled && box.Enter(origin, unit) <= maxDistance)
-                .OrderBy(box => box.Enter(origin, unit))
-                .FirstOrDefault();
+                .Where(box => box != null && box.enabled)
+                .Select(box => (box, distance: box.Enter(origin, unit)))
+                .Where(entry => entry.distance <= maxDistance)
+                .OrderBy(entry => entry.distance)
+                .FirstOrDefault().box;
             hit = new RaycastHit { collider = nearest };
             return nearest != null;
         }

@@ -27,7 +27,7 @@ public class CheckpointTests : SceneTest
 
         GameObject gate = Gate(0);
         Level.Trigger(level.car, gate);
-        Text label = level.score.transform.GetChild(0).GetComponent<Text>();
+        Text label = Level.Text(level.score);
         Assert.Equal(50, level.controller.TotalPoints);
         Assert.Equal(("+50", Color.green), (label.text, label.color));
         Assert.False(gate.transform.GetChild(0).gameObject.activeSelf);
@@ -44,7 +44,7 @@ public class CheckpointTests : SceneTest
     {
         Level.Run(1.5f);
         Level.Trigger(level.car, Gate(0));
-        Text label = level.score.transform.GetChild(0).GetComponent<Text>();
+        Text label = Level.Text(level.score);
         Assert.Equal(-25, level.controller.TotalPoints);
         Assert.Equal(("-25", Color.red), (label.text, label.color));
         Assert.True(level.controller.GetComponent<AudioSource>().isPlaying);
@@ -68,7 +68,7 @@ public class CheckpointTests : SceneTest
         }
         Assert.Equal(45, level.controller.levelSpeed);
         Assert.True(level.message.activeSelf);
-        Assert.Equal("Speed Limit 40", Level.Text(level.message));
+        Assert.Equal("Speed Limit 40", Level.Text(level.message).text);
         Assert.Null(level.arrow.Target);
     }
 
@@ -87,7 +87,7 @@ public class CheckpointTests : SceneTest
         level.controller.isBeltOn = true;
         Level.Run(1.5f);
         Level.Trigger(level.car, gates[0].gameObject);
-        Text label = level.score.transform.GetChild(0).GetComponent<Text>();
+        Text label = Level.Text(level.score);
         Assert.Equal((50, "+50", Color.green), (level.controller.TotalPoints, label.text, label.color));
         Assert.Same(gates[1], level.arrow.Target);
         Host.Frame(0.1f);

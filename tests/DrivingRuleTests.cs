@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class DrivingRuleTests : SceneTest
@@ -22,7 +21,7 @@ public class DrivingRuleTests : SceneTest
 
     (int, string) Scored()
     {
-        return (controller.TotalPoints, Level.Text(level.score));
+        return (controller.TotalPoints, Level.Text(level.score).text);
     }
 
     [Fact]
@@ -32,7 +31,7 @@ public class DrivingRuleTests : SceneTest
         Level.Run(0.6f);
         Level.Crash(level.car, wall);
         Assert.Equal((-100, "-100"), Scored());
-        Assert.Equal(Color.red, level.score.transform.GetChild(0).GetComponent<Text>().color);
+        Assert.Equal(Color.red, Level.Text(level.score).color);
         Assert.True(level.score.activeSelf && controller.GetComponent<AudioSource>().isPlaying);
         Level.Crash(level.car, wall);
         Assert.Equal(-100, controller.TotalPoints);
@@ -88,7 +87,7 @@ public class DrivingRuleTests : SceneTest
         Level.Run(0.6f);
         Level.Trigger(level.car, stopLine);
         Assert.Equal((-100, "-100"), Scored());
-        Assert.Equal("Red Light Crossing", Level.Text(level.message));
+        Assert.Equal("Red Light Crossing", Level.Text(level.message).text);
         Level.Run(2.1f);
         Assert.False(level.message.activeSelf);
         light.Light = true;
@@ -132,11 +131,11 @@ public class DrivingRuleTests : SceneTest
         Level.Run(0.6f);
         Application.loadedLevelName = "Level 2";
         Level.Trigger(level.car, crates);
-        Assert.Equal((0, "Solid Line Crossing"), (controller.TotalPoints, Level.Text(level.message)));
+        Assert.Equal((0, "Solid Line Crossing"), (controller.TotalPoints, Level.Text(level.message).text));
         Level.Run(0.8f);
         Application.loadedLevelName = "Level 3";
         Level.Trigger(level.car, crates);
-        Assert.Equal((-50, "Stay in your Lane "), (controller.TotalPoints, Level.Text(level.message)));
+        Assert.Equal((-50, "Stay in your Lane "), (controller.TotalPoints, Level.Text(level.message).text));
     }
 
     [Fact]
@@ -149,7 +148,7 @@ public class DrivingRuleTests : SceneTest
         Assert.False(level.message.activeSelf);
         controller.LeftIndicator = false;
         Level.Trigger(level.car, indicator);
-        Assert.Equal("Indicator Not Used", Level.Text(level.message));
+        Assert.Equal("Indicator Not Used", Level.Text(level.message).text);
         Assert.Equal(0, controller.TotalPoints);
     }
 
