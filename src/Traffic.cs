@@ -120,6 +120,8 @@ public class Traffic : MonoBehaviour {
                         hornRoutine = StartCoroutine(Horn());
 
                 }
+                else
+                    StopHorn();
 
             }
             else

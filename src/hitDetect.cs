@@ -47,10 +47,10 @@ public class hitDetect : MonoBehaviour
     {
         if(offTrigger)
         {
-            // This check does not return, so the checks below still run after gameOver.
             if (other.transform.tag == "Passengers")
             {
                 GamecontrollerScript.gameOver();
+                return;
             }
             if (other.transform.tag == "box")
             {

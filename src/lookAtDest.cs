@@ -42,9 +42,12 @@ public class lookAtDest : MonoBehaviour
                 Vector3 direction = (Target.position - transform.position);
                 // Zeroing y keeps the arrow turning only about the vertical axis.
                 direction.y = 0;
-                Quaternion rot = Quaternion.LookRotation(direction);
-                // At 60 fps and damping 6, each frame closes a tenth of the gap.
-                transform.rotation = Quaternion.Slerp(transform.rotation,rot, Time.deltaTime * damping);
+                if (direction.x != 0 || direction.z != 0)
+                {
+                    Quaternion rot = Quaternion.LookRotation(direction);
+                    // At 60 fps and damping 6, each frame closes a tenth of the gap.
+                    transform.rotation = Quaternion.Slerp(transform.rotation,rot, Time.deltaTime * damping);
+                }
             }
             else
                 transform.LookAt(Target);
