@@ -56,7 +56,7 @@ public class Traffic : MonoBehaviour {
 
 	void FindLight() {
 
-		this.TrafficLight = GameObject.FindGameObjectWithTag("crack") as GameObject;
+		this.TrafficLight = GameObject.FindGameObjectWithTag("crack");
 
 	}
 
