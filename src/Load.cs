@@ -41,20 +41,20 @@ public class Load : MonoBehaviour
     void Optimizer()//optimize the game performance
     {
 
-        foreach (Transform Traffic in AICar)
+        foreach (Transform car in AICar)
         {
 
-            if (Vector3.Distance(Traffic.position, target.position) < distance) //is the traffic in range and near the target
+            if (Vector3.Distance(car.position, target.position) < distance) //is the traffic in range and near the target
             {
 
-                Traffic.Find("AI").gameObject.SetActive(true); //Enable their AI
-                Traffic.GetComponent<Traffic>().enabled = true; //enable their script
+                car.Find("AI").gameObject.SetActive(true); //Enable their AI
+                car.GetComponent<Traffic>().enabled = true; //enable their script
 
             }
             else{
 
-                Traffic.Find("AI").gameObject.SetActive(false); //disable their AI
-                Traffic.GetComponent<Traffic>().enabled = false; //disable their script
+                car.Find("AI").gameObject.SetActive(false); //disable their AI
+                car.GetComponent<Traffic>().enabled = false; //disable their script
 
             }
 
@@ -77,7 +77,7 @@ public class Load : MonoBehaviour
 
     public bool checkIfPosEmpty(Vector3 targetPos)
     {
-        bool occupied = true;
+        bool empty = true;
             
         // Returns true only when every traffic car is more than 5 units from targetPos. One car
         // within 5 stops the scan and returns false.
@@ -85,16 +85,16 @@ public class Load : MonoBehaviour
  
         foreach(GameObject g in gameObjects){
             if(Vector3.Distance(g.transform.position , targetPos) > 5)
-                occupied = true; //no cars here
+                empty = true; //no cars here
             else
             {
-                occupied = false; //occupied
+                empty = false; //occupied
                 break;
             }
         }
 
 
-        return occupied;
+        return empty;
     
     }
 
