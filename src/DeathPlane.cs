@@ -10,11 +10,11 @@ public class DeathPlane : MonoBehaviour
         GameController = FindObjectOfType<GameControllerScript>();
     }
 
-    private void OnTriggerEnter(Collider objects)
+    private void OnTriggerEnter(Collider other)
     {
         
         // Only Player-tagged colliders count.
-        if (objects.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             GameController.gameOver();
             

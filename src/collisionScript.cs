@@ -18,9 +18,9 @@ public class collisionScript : MonoBehaviour
     /// <summary>
     /// Any collision ends the game, whatever was hit; the name is only logged.
     /// </summary>
-    void OnCollisionEnter(Collision abc)
+    void OnCollisionEnter(Collision collision)
     {
-        Debug.Log(abc.collider.gameObject.name);
+        Debug.Log(collision.collider.gameObject.name);
         GameController.gameOver();
     }
 
