@@ -18,9 +18,9 @@ public class enterCheckpoint : MonoBehaviour
 
     public GameObject message;
 
-    ParticleSystem P;
+    ParticleSystem particles;
 
-    bl_MiniMapItem child;
+    bl_MiniMapItem miniMapItem;
     public GameObject Score;
     public GameControllerScript Controller;
 
@@ -47,10 +47,10 @@ public class enterCheckpoint : MonoBehaviour
         // The car is looked up after one second; until then Update does nothing.
         Invoke("findCar", 1);
 
-        P = gameObject.GetComponent<ParticleSystem>();
+        particles = gameObject.GetComponent<ParticleSystem>();
         
         // The first child must carry a bl_MiniMapItem.
-        child = transform.GetChild(0).GetComponent<bl_MiniMapItem>();
+        miniMapItem = transform.GetChild(0).GetComponent<bl_MiniMapItem>();
         
     }
 
@@ -96,7 +96,7 @@ public class enterCheckpoint : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            child.HideItem();
+            miniMapItem.HideItem();
             // Belt on earns 50; belt off costs 25 and plays the controller's sound.
             if (Controller.isBeltOn == true)
             {
