@@ -83,8 +83,6 @@ public class Traffic : MonoBehaviour {
                         isCarMoving = true;
                         AI.gameObject.SetActive(true);
 
-                        StopHorn();
-
                     }
                     else
                     {
@@ -102,7 +100,6 @@ public class Traffic : MonoBehaviour {
 
                     isCarMoving = true;
                     AI.gameObject.SetActive(true);
-                    StopHorn();
                 }
 
 
